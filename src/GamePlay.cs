@@ -130,9 +130,10 @@ public class GamePlay : MonoBehaviour {
 
 	void Update () {
 		Timer ();
-		// Timer sets this flag once the countdown passes zero.
+		// Timer clears this flag once the countdown passes zero; turning this script off then
+		// stops the countdown, so the mission fails once.
 		if(time==false){
-			time=true;
+			enabled=false;
 			LevelFail();
 		}
 	}
@@ -158,8 +159,9 @@ public class GamePlay : MonoBehaviour {
 
 	public void Continue(){
 		LoadingImage.SetActive(true);
-		// Stores the next mission number for the reloaded scene to read in Awake.
-		if((PlayerPrefs.GetInt("SelectedLevel"))<11){
+		// Stores the next mission number, up to the last mission 10, for the reloaded scene to
+		// read in Awake.
+		if((PlayerPrefs.GetInt("SelectedLevel"))<10){
 			PlayerPrefs.SetInt("SelectedLevel",(PlayerPrefs.GetInt("SelectedLevel")+1));
 		}
 		// Build index 2 is this gameplay scene; reloading it runs Awake again with the new
