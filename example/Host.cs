@@ -51,7 +51,7 @@ public static class Host {
 	// OnTriggerEnter on the player; anything else gets OnCollisionEnter, then the player does.
 	static string Touch(string tag){
 		GameObject player = GameObject.Find("Player");
-		GameObject other = Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy && o.GetComponent<Collider>().enabled);
+		GameObject other = Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy && o.GetComponent<Collider>()?.enabled == true);
 		if(player == null || other == null) return "nothing tagged " + tag + " to touch";
 		if(other.GetComponent<Collider>().isTrigger){
 			player.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
